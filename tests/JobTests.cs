@@ -96,7 +96,7 @@ public class JobTests
         {
             Play.Round();
             Play.Frames(24, "up");
-            Play.Frames(8 * 60);
+            Play.Frames(7 * 60);
         }
         finally
         {
@@ -141,6 +141,9 @@ public class JobTests
 
         Play.Frames(90);
         Assert.True(gunship.position.y < 2, "following the player's height down");
+
+        Play.Frames(60);
+        Assert.Contains(UnityEngine.Object.FindObjectsOfType<Bullet>(), x => x.transform.position.y == gunship.position.y);
 
         Play.Frames(6 * 60);
         Transform laser = UnityEngine.Object.FindObjectOfType<ShipLaser>().transform;
