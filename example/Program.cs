@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using TMPro;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 /// <summary>
 /// The start: loads the menu, then reads lines of a frame count and the keys held through those
@@ -44,16 +45,16 @@ public static class Program
         var parts = new List<string> { "scene " + Engine.SceneIndex, string.Format("time {0:0.00}", Time.time) };
         if (Engine.SceneIndex == 1)
         {
-            Prompts prompt = UnityEngine.Object.FindObjectsOfType<Prompts>().FirstOrDefault(x => x.m_promptUIObject.activeSelf);
+            Prompts prompt = Object.FindObjectsOfType<Prompts>().FirstOrDefault(x => x.m_promptUIObject.activeSelf);
             parts.Add("timer " + Scenes.TimerText.text);
             parts.Add(string.Format("player {0} health {1} bits {2}", Position(Scenes.Player.transform), Scenes.Player.ShipHealth, Scenes.HealthBits.Count(x => x.activeSelf)));
             parts.Add(prompt == null ? "prompt none" : string.Format("prompt {0} \"{1}\"", prompt.GetType().Name, prompt.GetComponentInChildren<TextMeshProUGUI>().text));
             parts.Add(string.Format("points {0}/{1} bar {2:0.00}", Scenes.PromptSystem.Points, Scenes.PromptSystem.MaxPoints, Scenes.PointsBar.fillAmount));
-            parts.Add("ships" + string.Concat(UnityEngine.Object.FindObjectsOfType<Enemy_Move>().Select(Ship)));
-            parts.Add("bullets " + UnityEngine.Object.FindObjectsOfType<Bullet>().Length);
-            parts.Add("pickups" + string.Concat(UnityEngine.Object.FindObjectsOfType<HealthPickUp>().Select(x => " " + Position(x.transform))));
+            parts.Add("ships" + string.Concat(Object.FindObjectsOfType<Enemy_Move>().Select(Ship)));
+            parts.Add("bullets " + Object.FindObjectsOfType<Bullet>().Length);
+            parts.Add("pickups" + string.Concat(Object.FindObjectsOfType<HealthPickUp>().Select(x => " " + Position(x.transform))));
             parts.Add("camera " + Position(Scenes.MainCamera.transform));
-            parts.Add("background" + string.Concat(UnityEngine.Object.FindObjectsOfType<BoundsRetreiver>().Select(x => string.Format(" {0:0.00}", x.transform.position.x))));
+            parts.Add("background" + string.Concat(Object.FindObjectsOfType<BoundsRetreiver>().Select(x => string.Format(" {0:0.00}", x.transform.position.x))));
             parts.Add("end " + (Scenes.GameOverScreen.activeSelf ? "game over" : Scenes.GameWinScreen.activeSelf ? "win" : "none"));
         }
         return string.Join(" | ", parts);

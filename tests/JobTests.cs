@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using Xunit;
 
 /// <summary>
@@ -75,15 +77,15 @@ public class JobTests
     {
         Play.Round();
         Play.Frames(45, "space");
-        Bullet[] fired = UnityEngine.Object.FindObjectsOfType<Bullet>();
+        Bullet[] fired = Object.FindObjectsOfType<Bullet>();
         Assert.Equal(2, fired.Length);
         Assert.All(fired, x => Assert.True(x.transform.position.x > Scenes.Player.transform.position.x));
 
         Play.Frames(120);
-        Assert.Empty(UnityEngine.Object.FindObjectsOfType<Bullet>());
+        Assert.Empty(Object.FindObjectsOfType<Bullet>());
 
         Play.Frames(1, "space");
-        Assert.Contains(UnityEngine.Object.FindObjectsOfType<Bullet>().Single(), fired);
+        Assert.Contains(Object.FindObjectsOfType<Bullet>().Single(), fired);
     }
 
     [Fact]
@@ -128,25 +130,25 @@ public class JobTests
     {
         Play.Round();
         Play.Frames(3 * 60);
-        Transform gunship = UnityEngine.Object.FindObjectOfType<Enemy_Move>().transform;
+        Transform gunship = Object.FindObjectOfType<Enemy_Move>().transform;
         for (int i = 0; i < 120 && gunship.position != new Vector3(5, 2); i++)
         {
             Play.Frames(1);
         }
         Assert.Equal(new Vector3(5, 2), gunship.position);
-        Assert.Empty(UnityEngine.Object.FindObjectsOfType<Bullet>());
+        Assert.Empty(Object.FindObjectsOfType<Bullet>());
 
         Play.Frames(60);
-        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<Bullet>());
+        Assert.NotEmpty(Object.FindObjectsOfType<Bullet>());
 
         Play.Frames(90);
         Assert.True(gunship.position.y < 2, "following the player's height down");
 
         Play.Frames(60);
-        Assert.Contains(UnityEngine.Object.FindObjectsOfType<Bullet>(), x => x.transform.position.y == gunship.position.y);
+        Assert.Contains(Object.FindObjectsOfType<Bullet>(), x => x.transform.position.y == gunship.position.y);
 
         Play.Frames(6 * 60);
-        Transform laser = UnityEngine.Object.FindObjectOfType<ShipLaser>().transform;
+        Transform laser = Object.FindObjectOfType<ShipLaser>().transform;
         for (int i = 0; i < 180 && !laser.Find("Warning").gameObject.activeSelf; i++)
         {
             Play.Frames(1);
@@ -191,7 +193,7 @@ public class JobTests
     {
         Play.Round();
         Play.Frames(19 * 60);
-        float[] copies = UnityEngine.Object.FindObjectsOfType<BoundsRetreiver>().Select(x => x.transform.position.x).ToArray();
+        float[] copies = Object.FindObjectsOfType<BoundsRetreiver>().Select(x => x.transform.position.x).ToArray();
         Assert.True(copies.Min() > -18.9f);
         Assert.Equal(3, copies.Length);
         Assert.True(copies.Max() > 40, "jumped to " + copies.Max());
@@ -202,7 +204,7 @@ public class JobTests
     {
         Play.Round();
         Transform camera = Scenes.MainCamera.transform;
-        var seen = new System.Collections.Generic.HashSet<float>();
+        var seen = new HashSet<float>();
         for (int i = 0; i < 300; i++)
         {
             Play.Frames(1);
