@@ -33,9 +33,8 @@ public class AnyKey : Prompts
         {
             foreach (var key in m_availableKeys.m_availableKeys)
             {
-                // Any key in the list counts; GetKey is true while held, so a key already held
-                // completes the prompt on the first frame.
-                if (Input.GetKey(key))
+                // Any key in the list counts; only a new press, so a key already held does not.
+                if (Input.GetKeyDown(key))
                 {
                     pressedKey = true;
                     break;

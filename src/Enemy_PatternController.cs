@@ -25,9 +25,9 @@ public class Enemy_PatternController : MonoBehaviour
         // Steps are collected in hierarchy order, so the order of children sets the sequence.
         m_patternSteps = new List<PatternStep>(m_patternParent.GetComponentsInChildren<PatternStep>());
 
-        // With no step children this index is out of range; step is never reset, so a second call
-        // starts past the end.
-        m_patternSteps[step].StartStep(NextStep);
+        // Starts again from the first step; with no step children the pattern ends at once.
+        step = -1;
+        NextStep();
     }
 
     public void PatternEnd()

@@ -21,6 +21,11 @@ public class UI_HealthDisplay : MonoBehaviour
         SetHealthDisplay(m_playerHealth.ShipHealth);
     }
 
+    private void OnDestroy()
+    {
+        m_playerHealth.OnHealthChange -= PlayerHealth_OnHealthChange;
+    }
+
     private void PlayerHealth_OnHealthChange(int obj)
     {
         SetHealthDisplay(obj);

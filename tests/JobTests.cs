@@ -107,6 +107,13 @@ public class JobTests
         Assert.Equal(2, Scenes.Player.ShipHealth);
         Assert.Contains("Player hit: 2", log.ToString());
         Assert.Equal(2, Scenes.HealthBits.Count(x => x.activeSelf));
+
+        // A destroyed display no longer follows the health.
+        Play.Round();
+        Object.Destroy(Object.FindObjectOfType<UI_HealthDisplay>().gameObject);
+        Play.Frames(1);
+        Scenes.Player.AddHealth();
+        Assert.Equal(4, Scenes.Player.ShipHealth);
     }
 
     [Fact]
@@ -161,6 +168,13 @@ public class JobTests
 
         Play.Frames(3 * 60);
         Assert.True(laser.position.x < 6, "moving off to the left");
+
+        // A ship with no active steps ends its pattern at once, and its wave goes.
+        Play.Round();
+        GameObject wave = Scenes.Spawner.transform.Find("GunWave(Clone)").gameObject;
+        wave.transform.Find("Gunship").Find("Pattern").gameObject.SetActive(false);
+        Play.Frames(3 * 60);
+        Assert.True(wave == null);
     }
 
     [Fact]
@@ -173,6 +187,24 @@ public class JobTests
         Assert.Equal((float)prompt.m_points / Scenes.PromptSystem.MaxPoints, Scenes.PointsBar.fillAmount);
         Assert.False(prompt.m_promptUIObject.activeSelf);
         Assert.NotNull(Play.NextPrompt());
+
+        // A key held since before an AnyKey prompt started does not answer it.
+        Play.Answer(Play.NextPrompt(), false);
+        Prompts shown = null;
+        for (int i = 0; i < 50 * 60 && !(shown is AnyKey); i++)
+        {
+            if (shown != null)
+            {
+                Play.Answer(shown, false);
+            }
+            Engine.Step("q");
+            shown = Object.FindObjectsOfType<Prompts>().FirstOrDefault(x => x.m_promptUIObject.activeSelf);
+        }
+        int points = Scenes.PromptSystem.Points;
+        Play.Frames(30, "q");
+        Assert.IsType<AnyKey>(shown);
+        Assert.True(shown.m_promptUIObject.activeSelf);
+        Assert.Equal(points, Scenes.PromptSystem.Points);
     }
 
     [Fact]
