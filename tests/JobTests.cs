@@ -198,7 +198,7 @@ public class JobTests
                 Play.Answer(shown, false);
             }
             Engine.Step("q");
-            shown = Object.FindObjectsOfType<Prompts>().FirstOrDefault(x => x.m_promptUIObject.activeSelf);
+            shown = Play.Shown();
         }
         int points = Scenes.PromptSystem.Points;
         Play.Frames(30, "q");

@@ -31,13 +31,21 @@ static class Play
     }
 
     /// <summary>
+    /// The prompt shown now, or null.
+    /// </summary>
+    public static Prompts Shown()
+    {
+        return Object.FindObjectsOfType<Prompts>().FirstOrDefault(x => x.m_promptUIObject.activeSelf);
+    }
+
+    /// <summary>
     /// Runs frames until a prompt is shown, and returns it.
     /// </summary>
     public static Prompts NextPrompt()
     {
         for (int i = 0; i < 120; i++)
         {
-            Prompts shown = Object.FindObjectsOfType<Prompts>().FirstOrDefault(x => x.m_promptUIObject.activeSelf);
+            Prompts shown = Shown();
             if (shown != null)
             {
                 return shown;
