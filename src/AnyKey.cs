@@ -42,8 +42,7 @@ public class AnyKey : Prompts
             }
 
 
-            // Waits one frame in MEC.
-            yield return float.NegativeInfinity;
+            yield return Timing.WaitForOneFrame;
         }
 
         m_promptUIObject.SetActive(false);

@@ -63,9 +63,8 @@ public class DontPressKey : Prompts
                 }
             }
             #endregion
-            // Yielding negative infinity waits exactly one frame, so GetKeyDown is polled once per
-            // frame.
-            yield return float.NegativeInfinity;
+            // GetKeyDown is polled once per frame.
+            yield return Timing.WaitForOneFrame;
         }
 
         m_promptUIObject.SetActive(false);

@@ -92,8 +92,7 @@ public class PS_Move : MonoBehaviour
             m_rBody.velocity = m_dashSpeed.Evaluate( 1 - time/m_dashTime) * m_dashDirection;
             time -= Time.deltaTime;
 
-            // Waits one frame in MEC.
-            yield return float.NegativeInfinity;
+            yield return Timing.WaitForOneFrame;
         }
 
         m_isDashing = false;

@@ -67,7 +67,7 @@ public class PressKey : Prompts
             #endregion
             // One-frame wait between polls; the loop runs until a listed key is pressed or the
             // coroutine is killed.
-            yield return float.NegativeInfinity;
+            yield return Timing.WaitForOneFrame;
         }
 
         m_promptUIObject.SetActive(false);
