@@ -50,9 +50,9 @@ public class PromptsSystem : MonoBehaviour
 
     private void Start()
     {
-        // Integer fields are cast to float so the fill is fractional, for example 10 / 50 gives
+        // The points are cast to float so the fill is fractional, for example 10 / 50 gives
         // 0.2.
-        m_pointsBar.fillAmount = (float)m_points / (float)m_maxPoints;
+        m_pointsBar.fillAmount = (float)m_points / m_maxPoints;
 
         if (m_startAutomatically)
         {
@@ -116,7 +116,7 @@ public class PromptsSystem : MonoBehaviour
             // exceeds full.
             m_points = Mathf.Min(m_points, m_maxPoints);
 
-            m_pointsBar.fillAmount = (float)m_points / (float)m_maxPoints;
+            m_pointsBar.fillAmount = (float)m_points / m_maxPoints;
         }
         // Runs after both success and failure, so prompts keep coming until EndPrompts.
         NextPrompt();
