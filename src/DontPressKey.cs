@@ -39,7 +39,7 @@ public class DontPressKey : Prompts
     /// <summary>
     /// Wait for 1 key out of all the keys until successfully pressing, or wrongly pressing
     /// </summary>
-    private IEnumerator<float> WaitForKey(Action<bool,int> callback, string keyToPress)
+    private IEnumerator<float> WaitForKey(Action<bool,int> callback, string keyNotToPress)
     {
         bool pressedKey = false;
         bool succeed = false;
@@ -49,14 +49,14 @@ public class DontPressKey : Prompts
             // Only keys in the list count; any other key neither passes nor fails the prompt.
             foreach (string keyAsset in m_availableKeys.m_availableKeys) //Keep an anticipated key
             {
-                if (Input.GetKeyDown(keyAsset) && keyAsset != keyToPress) //If a key other than the selected key is pressed
+                if (Input.GetKeyDown(keyAsset) && keyAsset != keyNotToPress) //If a key other than the selected key is pressed
                 {
                     pressedKey = true;
                     succeed = true;
                     break;
                 }
 
-                if (Input.GetKeyDown(keyAsset) && keyAsset == keyToPress) //If the selected key is pressed
+                if (Input.GetKeyDown(keyAsset) && keyAsset == keyNotToPress) //If the selected key is pressed
                 {
                     pressedKey = true;
                     break;
